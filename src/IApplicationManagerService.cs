@@ -1,0 +1,15 @@
+using MCMS.Common.Models.ViewModels;
+using System.ServiceModel;
+
+namespace SelreLin
+{
+    [ServiceContract]
+    public interface IApplicationManagerService
+    {
+        [OperationContract]
+        ApplicationViewModel GetApplication();
+
+        [OperationContract]
+        ApplicationViewModel Update(ApplicationViewModel model);
+    }
+}

@@ -1,0 +1,135 @@
+using System;
+using System.Configuration;
+using System.ServiceModel;
+using System.ServiceModel.Description;
+using System.ServiceModel.Channels;
+
+namespace SelreLin
+{
+    public class WCFProxy_
+    {
+        public WCFProxy_()
+        {
+
+        }
+
+        public static T Proxy<T>()
+        {
+            if (ConfigurationManager.AppSettings["BindingType"] == null || ConfigurationManager.AppSettings["BindingType"] == "Inprocess")
+            {
+                return (T)Activator.CreateInstance(Type.GetType("SelreLin." + typeof(T).Name.Substring(1)));
+            }
+            EndpointAddress endPoint = new EndpointAddress(string.Format(ConfigurationManager.AppSettings["EndpointAddress"], typeof(T).Name));
+            var epdBuilder = new EndpointAddressBuilder(endPoint);
+            Binding tmpBinding = null;
+            if (ConfigurationManager.AppSettings["BindingType"] == "basicHTTP")
+            {
+                tmpBinding = new BasicHttpBinding()
+                {
+                    MaxReceivedMessageSize = 2147483647,
+                    MaxBufferPoolSize = 2147483647,
+                    MaxBufferSize = int.MaxValue,
+                    TransferMode = TransferMode.Buffered,
+                    OpenTimeout = new TimeSpan(0, 5, 30),
+                    ReceiveTimeout = new TimeSpan(0, 5, 30),
+                    CloseTimeout = new TimeSpan(0, 5, 30),
+                    SendTimeout = new TimeSpan(0, 5, 30),
+                    HostNameComparisonMode = HostNameComparisonMode.StrongWildcard,
+                    ReaderQuotas = new System.Xml.XmlDictionaryReaderQuotas
+                    {
+                        MaxDepth = 128,
+                        MaxArrayLength = int.MaxValue,
+                        MaxBytesPerRead = 16384,
+                        MaxStringContentLength = int.MaxValue
+                    },
+                    Security = {
+                        Mode=endPoint.Uri.Scheme=="https"? BasicHttpSecurityMode.Transport:BasicHttpSecurityMode.None
+                    }
+                };
+                ((BasicHttpBinding)tmpBinding).Security.Transport.ClientCredentialType = HttpClientCredentialType.None;
+            }
+            else if (ConfigurationManager.AppSettings["BindingType"] == "net.tcp")
+            {
+                tmpBinding = new NetTcpBinding()
+                {
+                    MaxReceivedMessageSize = 2147483647,
+                    MaxConnections = 2000,
+                    ListenBacklog = 500,
+                    MaxBufferPoolSize = 2147483647,
+                    MaxBufferSize = int.MaxValue,
+                    TransferMode = TransferMode.Buffered,
+                    OpenTimeout = new TimeSpan(0, 5, 30),
+                    ReceiveTimeout = new TimeSpan(0, 5, 30),
+                    CloseTimeout = new TimeSpan(0, 5, 30),
+                    SendTimeout = new TimeSpan(0, 5, 30),
+                    TransactionFlow = false,
+                    TransactionProtocol = TransactionProtocol.OleTransactions,
+                    HostNameComparisonMode = HostNameComparisonMode.StrongWildcard,
+                    ReaderQuotas = new System.Xml.XmlDictionaryReaderQuotas
+                    {
+                        MaxDepth = 128,
+                        MaxArrayLength = int.MaxValue,
+                        MaxBytesPerRead = 16384,
+                        MaxStringContentLength = int.MaxValue
+                    },
+                    Security = {
+                        Mode= SecurityMode.None,
+                        Transport= new TcpTransportSecurity{
+                            ProtectionLevel= System.Net.Security.ProtectionLevel.None
+                        }
+                    },
+                    ReliableSession =
+                    {
+                        InactivityTimeout = TimeSpan.FromMinutes(10),
+                        Enabled=false,
+                        Ordered=true
+                    },
+                    PortSharingEnabled=true
+                };
+            }
+            else if (ConfigurationManager.AppSettings["BindingType"] == "net.pipe")
+            {
+                tmpBinding = new NetNamedPipeBinding()
+                {
+                    MaxReceivedMessageSize = 2147483647,
+                    MaxConnections = 2000,
+                    MaxBufferPoolSize = 2147483647,
+                    MaxBufferSize = int.MaxValue,
+                    TransferMode = TransferMode.Buffered,
+                    OpenTimeout = new TimeSpan(0, 5, 30),
+                    ReceiveTimeout = new TimeSpan(0, 5, 30),
+                    CloseTimeout = new TimeSpan(0, 5, 30),
+                    SendTimeout = new TimeSpan(0, 5, 30),
+                    TransactionFlow = false,
+                    TransactionProtocol = TransactionProtocol.OleTransactions,
+                    HostNameComparisonMode = HostNameComparisonMode.StrongWildcard,
+                    ReaderQuotas = new System.Xml.XmlDictionaryReaderQuotas
+                    {
+                        MaxDepth = 128,
+                        MaxArrayLength = int.MaxValue,
+                        MaxBytesPerRead = 16384,
+                        MaxStringContentLength = int.MaxValue
+                    },
+                    Security = {
+                        Mode= NetNamedPipeSecurityMode.None,
+                        Transport= new NamedPipeTransportSecurity{
+                            ProtectionLevel= System.Net.Security.ProtectionLevel.None
+                        }
+                    }
+                };
+
+            }
+            var channelFactory = new ChannelFactory<T>(tmpBinding, epdBuilder.ToEndpointAddress());
+            foreach (OperationDescription op in channelFactory.Endpoint.Contract.Operations)
+            {
+                DataContractSerializerOperationBehavior dataContractBehavior = op.Behaviors.Find<DataContractSerializerOperationBehavior>();
+
+                if (dataContractBehavior != null)
+                {
+                    dataContractBehavior.MaxItemsInObjectGraph = int.MaxValue;
+                }
+            }
+            return channelFactory.CreateChannel();
+        }
+    }
+}
