@@ -1,4 +1,4 @@
-using MCMS.Common.Models.ViewModels;
+using JALNOREL.Common.Models.ViewModels;
 using System.ServiceModel;
 
 namespace SelreLin

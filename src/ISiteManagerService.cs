@@ -100,14 +100,13 @@ namespace SelreLin
         /// <returns>
         /// The <see cref="SiteLanguageViewModel"/>.
         /// </returns>
+        [OperationContract]
         SiteLanguageViewModel GetSiteLanguagesBySlug(string slug);
 
         /// <summary>
-        /// Returns a list of PageViewModel rather than a domain type. This method and
-        /// GetSiteLanguagesBySlug have no OperationContract attribute, so WCF does not expose them
-        /// as service operations. They can only be reached through a direct implementation of the
-        /// interface.
+        /// Returns a list of PageViewModel rather than a domain type.
         /// </summary>
+        [OperationContract]
         List<PageViewModel> GetAllDomins();
         #endregion
     }

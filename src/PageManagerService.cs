@@ -1,7 +1,7 @@
 using BLL;
-using MCMS.Common.Extension;
-using MCMS.Common.Models.DbModels;
-using MCMS.Common.Models.ViewModels;
+using JALNOREL.Common.Extension;
+using JALNOREL.Common.Models.DbModels;
+using JALNOREL.Common.Models.ViewModels;
 using Omu.ValueInjecter;
 using System;
 using System.Collections.Generic;
@@ -131,7 +131,7 @@ namespace SelreLin
 
         public bool DeletePagePlugin(PagePluginViewModel pagePlugin)
         {
-            return PageManager.DeletePagePlugşn(pagePlugin);
+            return PageManager.DeletePagePlugin(pagePlugin);
         }
 
         public PagePluginPropertyViewModel UpdatePagePluginProperty(PagePluginPropertyViewModel pop)

@@ -1,6 +1,6 @@
 using BLL;
-using MCMS.Common.Models.DbModels;
-using MCMS.Common.Models.ViewModels;
+using JALNOREL.Common.Models.DbModels;
+using JALNOREL.Common.Models.ViewModels;
 using Omu.ValueInjecter;
 using System;
 using System.Collections.Generic;

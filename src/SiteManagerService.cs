@@ -1,7 +1,6 @@
 using BLL;
-using MCMS.Common.Cache;
-using MCMS.Common.Models.DbModels;
-using MCMS.Common.Models.ViewModels;
+using JALNOREL.Common.Models.DbModels;
+using JALNOREL.Common.Models.ViewModels;
 using Omu.ValueInjecter;
 using System.Collections.Generic;
 using System.Data.Entity;
