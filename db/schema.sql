@@ -1,0 +1,11 @@
+-- PostgreSQL schema of the back end: one table per entity, columns named as the models' properties.
+CREATE TABLE role (Id uuid PRIMARY KEY, Name text, Slug text, IsActive boolean NOT NULL DEFAULT true);
+CREATE TABLE users (Id uuid PRIMARY KEY, UserName text NOT NULL, Password text, IsActive boolean NOT NULL DEFAULT true);
+CREATE TABLE userrole (Id uuid PRIMARY KEY, UserId uuid NOT NULL, RoleId uuid NOT NULL);
+CREATE TABLE sitelanguage (Id serial PRIMARY KEY, UniqueId uuid NOT NULL, Slug text, Name text, IsActive boolean NOT NULL DEFAULT true);
+CREATE TABLE page (Id serial PRIMARY KEY, ParentPageId int, SiteLanguageId int, Title text, RouteValue text, IsParametrized boolean NOT NULL DEFAULT false,
+    IsActive boolean NOT NULL DEFAULT true, ListId int, CreateDate timestamp, UpdateDate timestamp);
+CREATE TABLE pageplugin (Id serial PRIMARY KEY, PageId int NOT NULL, Name text, CreateDate timestamp, UpdateDate timestamp);
+CREATE TABLE pagepluginproperty (Id serial PRIMARY KEY, PagePluginId int NOT NULL, Name text, Value text, CreateDate timestamp, UpdateDate timestamp);
+CREATE TABLE list (Id serial PRIMARY KEY, Title text, TableName text);
+INSERT INTO sitelanguage (UniqueId, Slug, Name) VALUES ('6f1c1e4e-0d4f-4b7a-9a57-1b2f6e0e0001', 'en', 'English'), ('6f1c1e4e-0d4f-4b7a-9a57-1b2f6e0e0002', 'de', 'Deutsch');
