@@ -115,7 +115,7 @@ namespace SelreLin
             }
         }
 
-        private static Binding GetEndpointBinding(bool isSSL)
+        public static Binding GetEndpointBinding(bool isSSL)
         {
             Binding tmpBinding = null;
 
@@ -174,12 +174,6 @@ namespace SelreLin
                         Transport= new TcpTransportSecurity{
                             ProtectionLevel= System.Net.Security.ProtectionLevel.None
                         }
-                    },
-                    ReliableSession =
-                    {
-                        InactivityTimeout = TimeSpan.FromMinutes(10),
-                        Enabled=false,
-                        Ordered=true
                     },
                     PortSharingEnabled=true
                 };

@@ -78,12 +78,6 @@ namespace SelreLin
                             ProtectionLevel= System.Net.Security.ProtectionLevel.None
                         }
                     },
-                    ReliableSession =
-                    {
-                        InactivityTimeout = TimeSpan.FromMinutes(10),
-                        Enabled=false,
-                        Ordered=true
-                    },
                     PortSharingEnabled=true
                 };
             }
