@@ -5,12 +5,12 @@ using System.Collections.Generic;
 namespace SelreLin
 {
     /// <summary>
-    /// Contract for saving and loading templates together with their areas and data rows. The
-    /// interface has no ServiceContract attribute, so WCF cannot host it as a service contract
-    /// despite the OperationContract attributes on its members. SaveTemplate takes the template,
+    /// Contract for saving and loading templates together with their areas and data rows.
+    /// SaveTemplate takes the template,
     /// its areas and its data rows in one call and returns nothing. The Get methods each take the
     /// same integer template id.
     /// </summary>
+    [ServiceContract]
     public interface ITemplateManagerService
     {
         /// <summary>
