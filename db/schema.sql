@@ -9,3 +9,11 @@ CREATE TABLE pageplugin (Id serial PRIMARY KEY, PageId int NOT NULL, Name text, 
 CREATE TABLE pagepluginproperty (Id serial PRIMARY KEY, PagePluginId int NOT NULL, Name text, Value text, CreateDate timestamp, UpdateDate timestamp);
 CREATE TABLE list (Id serial PRIMARY KEY, Title text, TableName text);
 INSERT INTO sitelanguage (UniqueId, Slug, Name) VALUES ('6f1c1e4e-0d4f-4b7a-9a57-1b2f6e0e0001', 'en', 'English'), ('6f1c1e4e-0d4f-4b7a-9a57-1b2f6e0e0002', 'de', 'Deutsch');
+CREATE TABLE module (Id uuid PRIMARY KEY, ParentId uuid, Name text, Alias text);
+CREATE TABLE sitemodulerole (Id uuid PRIMARY KEY, ModuleId uuid NOT NULL, RoleId uuid NOT NULL);
+CREATE TABLE setting (Id serial PRIMARY KEY, Name text);
+CREATE TABLE application (Id serial PRIMARY KEY, Name text);
+CREATE TABLE template (Id serial PRIMARY KEY, Name text);
+CREATE TABLE templatearea (Id serial PRIMARY KEY, TemplateId int NOT NULL, Name text);
+CREATE TABLE templatedata (Id serial PRIMARY KEY, TemplateId int NOT NULL, Name text, Value text);
+CREATE TABLE listworkflow (Id serial PRIMARY KEY, ListId int NOT NULL, RoleId uuid NOT NULL, OrderNo int NOT NULL);
