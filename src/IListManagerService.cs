@@ -52,6 +52,7 @@ namespace SelreLin
 	    /// </summary>
 	    /// <param name="contentListId">Content list Id.</param>
 	    /// <returns>List view model</returns>
+		[OperationContract]
 		ListViewModel GetListById(int contentListId);
 
 	    /// <summary>

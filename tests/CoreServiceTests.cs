@@ -105,7 +105,7 @@ namespace SelreLin.Tests
                 Assert.Equal("changed", s.GetPageById(child.Id).Title);
                 Assert.False(s.Update(new PageViewModel { Id = -1, Title = "missing", RouteValue = "missing" }));
 
-                var list = BLL.Db.First<ListViewModel>("INSERT INTO list (Title, TableName) VALUES ('pages list', 'pageslist') RETURNING *");
+                var list = ServiceHelper<IListManagerService>.Use(l => l.InsertList(new ListViewModel { Title = "pages list", TableName = Unique("pages") }));
                 child.ListId = list.Id;
                 s.Update(child);
                 Assert.Equal("pages list", s.GetPageByPageId(child.Id).ListName);
