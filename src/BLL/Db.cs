@@ -7,7 +7,7 @@ using Npgsql;
 namespace BLL
 {
     /// <summary>Opens a connection to the store named "SelreLin" in the configuration and runs parameterised SQL with Dapper.</summary>
-    public static class Db
+    internal static class Db
     {
         public static NpgsqlConnection Open()
         {
