@@ -26,3 +26,6 @@ CREATE TABLE content (Id uuid PRIMARY KEY, CreateDate timestamp, BundleGuid text
 CREATE TABLE listitemversion (Id serial PRIMARY KEY, ListId int NOT NULL, ContentId uuid NOT NULL, SiteLanguageId uuid NOT NULL, Data text, UserId uuid, CreateDate timestamp, BundleGuid text);
 CREATE TABLE listitemfile (Id serial PRIMARY KEY, ListItemVersionId int NOT NULL, ListColumnId int NOT NULL, FileName text, Data bytea);
 CREATE TABLE task (Id serial PRIMARY KEY, ListId int NOT NULL, ContentId uuid NOT NULL, RoleId uuid NOT NULL, UserId uuid, TaskType int NOT NULL, IsTerminated boolean NOT NULL DEFAULT false, CreateDate timestamp);
+CREATE TABLE datasource (Id serial PRIMARY KEY, Key text UNIQUE NOT NULL, Name text, Query text NOT NULL, IsProcedure boolean NOT NULL DEFAULT false);
+CREATE TABLE datasourceparameter (Id serial PRIMARY KEY, DataSourceId int NOT NULL, Name text NOT NULL, TypeId int NOT NULL, DefaultValue text);
+CREATE FUNCTION pages_by_language(languageid integer) RETURNS SETOF page AS 'SELECT * FROM page WHERE SiteLanguageId = languageid ORDER BY Id' LANGUAGE sql;
