@@ -193,10 +193,11 @@ namespace BLL
         {
             parameters.AddDynamicParams(new { isLive, language });
             var where = "WHERE IsLive=@isLive AND SiteLanguageId=@language";
+            var index = 0;
             foreach (var filter in filters ?? new Dictionary<string, object>())
             {
-                parameters.Add("f" + parameters.ParameterNames.Count(), filter.Value);
-                where += $" AND {filter.Key}=@f{parameters.ParameterNames.Count() - 1}";
+                parameters.Add("f" + index, filter.Value);
+                where += $" AND {filter.Key}=@f{index++}";
             }
             return where;
         }
