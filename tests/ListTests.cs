@@ -136,10 +136,15 @@ namespace SelreLin.Tests
         }
 
         [Fact]
-        public void UnknownList_GivesAFailedResult()
+        public void UnknownList_GivesAFailedResultAndNothingFound()
         {
-            var result = ServiceHelper<IListManagerService>.Use(s => s.InsertListItem(-1, null, English, Values("x"), Editor, null));
-            Assert.Equal(ResultCode.Failed, result.ResultCode);
+            ServiceHelper<IListManagerService>.Use(s =>
+            {
+                Assert.Equal(ResultCode.Failed, s.InsertListItem(-1, null, English, Values("x"), Editor, null).ResultCode);
+                Assert.Null(s.GetListItemCountByListId(-1, null, 1, English.ToString()));
+                Assert.Null(s.GetListItem(-1, 1));
+                Assert.Empty(s.GetForeignKeyValuesByListName(Unique("none"), English.ToString()));
+            });
         }
 
         [Fact]

@@ -184,7 +184,11 @@ namespace BLL
         public static List<ListForeignKeyValueViewModel> GetForeignKeyValuesByListName(string listName, string defaultLanguage)
         {
             var list = GetListByTitle(listName);
-            var column = GetListColumnsByListId(list.Id).First();
+            var column = list == null ? null : GetListColumnsByListId(list.Id).FirstOrDefault();
+            if (column == null)
+            {
+                return new List<ListForeignKeyValueViewModel>();
+            }
             return Db.Query<ListForeignKeyValueViewModel>($"SELECT ContentId AS Key, CAST({column.FieldName} AS text) AS Value FROM {list.TableName} WHERE IsLive=1 AND SiteLanguageId=@language ORDER BY Id",
                 new { language = Guid.Parse(defaultLanguage) });
         }
@@ -204,18 +208,28 @@ namespace BLL
 
         public static int? GetListItemCountByListId(int listId, Dictionary<string, object> filters, int isLive, string defaultLanguage)
         {
+            var list = GetListById(listId);
+            if (list == null)
+            {
+                return null;
+            }
             var parameters = new DynamicParameters();
             var where = Where(isLive, Guid.Parse(defaultLanguage), filters, parameters);
-            return Db.First<int>($"SELECT count(*) FROM {GetListById(listId).TableName} {where}", parameters);
+            return Db.First<int>($"SELECT count(*) FROM {list.TableName} {where}", parameters);
         }
 
         /// <summary>Rows first to last (counted from 1) of the filtered rows, in the order sortBuilder gives.</summary>
         public static DataTable GetListItemsByListIdFieldNames(int listId, Dictionary<string, object> filters, string sortBuilder, int first, int last, int isLive, Guid defaultLanguage)
         {
+            var list = GetListById(listId);
+            if (list == null)
+            {
+                return null;
+            }
             var parameters = new DynamicParameters(new { skip = first - 1, take = last - first + 1 });
             var where = Where(isLive, defaultLanguage, filters, parameters);
             var orderBy = string.IsNullOrEmpty(sortBuilder) ? "Id" : sortBuilder;
-            return Table($"SELECT * FROM {GetListById(listId).TableName} {where} ORDER BY {orderBy} OFFSET @skip LIMIT @take", parameters);
+            return Table($"SELECT * FROM {list.TableName} {where} ORDER BY {orderBy} OFFSET @skip LIMIT @take", parameters);
         }
 
         private static DataTable Table(string sql, object parameters)
@@ -228,9 +242,9 @@ namespace BLL
             }
         }
 
-        private static NameValueCollection Row(string sql, object parameters)
+        private static NameValueCollection Row(ListViewModel list, string sql, object parameters)
         {
-            var row = (IDictionary<string, object>)Db.First<object>(sql, parameters);
+            var row = list == null ? null : (IDictionary<string, object>)Db.First<object>(string.Format(sql, list.TableName), parameters);
             if (row == null)
             {
                 return null;
@@ -245,13 +259,13 @@ namespace BLL
 
         public static NameValueCollection GetListItem(int listId, int listItemId)
         {
-            return Row($"SELECT * FROM {GetListById(listId).TableName} WHERE Id=@listItemId", new { listItemId });
+            return Row(GetListById(listId), "SELECT * FROM {0} WHERE Id=@listItemId", new { listItemId });
         }
 
         /// <summary>The working row of the item in that language.</summary>
         public static NameValueCollection GetListItemByListIdContentIdSitelanguageId(int listId, Guid contentId, Guid siteLanguageId)
         {
-            return Row($"SELECT * FROM {GetListById(listId).TableName} WHERE ContentId=@contentId AND SiteLanguageId=@siteLanguageId AND IsLive=0", new { contentId, siteLanguageId });
+            return Row(GetListById(listId), "SELECT * FROM {0} WHERE ContentId=@contentId AND SiteLanguageId=@siteLanguageId AND IsLive=0", new { contentId, siteLanguageId });
         }
 
         public static ContentViewModel GetContentById(Guid id)
