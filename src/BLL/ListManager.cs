@@ -48,9 +48,8 @@ namespace BLL
         /// <summary>Page pageIndex (counted from 0) of the filtered lists on which one of the user's roles holds a permission.</summary>
         public static PagedList<ListViewModel> GetPagedListByFilter(string tableName, string listName, int pageIndex, int pageSize, Guid userId)
         {
-            var lists = Db.Query<ListViewModel>("SELECT * FROM list WHERE strpos(TableName, @tableName) > 0 AND strpos(Title, @listName) > 0 AND Id IN " +
-                "(SELECT lp.ListId FROM listpermission lp JOIN userrole ur ON ur.RoleId=lp.RoleId WHERE ur.UserId=@userId) ORDER BY Id",
-                new { tableName = tableName ?? "", listName = listName ?? "", userId });
+            var permitted = Db.Query<int>("SELECT lp.ListId FROM listpermission lp JOIN userrole ur ON ur.RoleId=lp.RoleId WHERE ur.UserId=@userId", new { userId });
+            var lists = GetListByFilter(tableName, listName).Where(l => permitted.Contains(l.Id)).ToList();
             return new PagedList<ListViewModel> { Items = lists.Skip(pageIndex * pageSize).Take(pageSize).ToList(), PageIndex = pageIndex, PageSize = pageSize, TotalCount = lists.Count };
         }
 
