@@ -109,7 +109,7 @@ namespace BLL
 
         private static Dictionary<int, DataTypeViewModel> DataTypes()
         {
-            return Db.Query<DataTypeViewModel>("SELECT * FROM datatype").ToDictionary(t => t.Id);
+            return DataSourceManager.GetDataTypes().ToDictionary(t => t.Id);
         }
 
         #endregion
