@@ -73,9 +73,9 @@ namespace SelreLin
                         MaxStringContentLength = int.MaxValue
                     },
                     Security = {
-                        Mode= SecurityMode.None,
+                        Mode= SecurityMode.Transport,
                         Transport= new TcpTransportSecurity{
-                            ProtectionLevel= System.Net.Security.ProtectionLevel.None
+                            ProtectionLevel= System.Net.Security.ProtectionLevel.EncryptAndSign
                         }
                     },
                     PortSharingEnabled=true
