@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.ServiceModel;
 using System.ServiceModel.Description;
@@ -8,6 +9,8 @@ namespace SelreLin
 {
     public class WCFProxy_
     {
+        private static readonly IDictionary<Type, object> CachedFactories = new Dictionary<Type, object>();
+
         public WCFProxy_()
         {
 
@@ -18,6 +21,11 @@ namespace SelreLin
             if (ConfigurationManager.AppSettings["BindingType"] == null || ConfigurationManager.AppSettings["BindingType"] == "Inprocess")
             {
                 return (T)Activator.CreateInstance(Type.GetType("SelreLin." + typeof(T).Name.Substring(1)));
+            }
+            lock (CachedFactories)
+            {
+                if (CachedFactories.ContainsKey(typeof(T)))
+                    return ((ChannelFactory<T>)CachedFactories[typeof(T)]).CreateChannel();
             }
             EndpointAddress endPoint = new EndpointAddress(string.Format(ConfigurationManager.AppSettings["EndpointAddress"], typeof(T).Name));
             var epdBuilder = new EndpointAddressBuilder(endPoint);
@@ -122,6 +130,13 @@ namespace SelreLin
                 {
                     dataContractBehavior.MaxItemsInObjectGraph = int.MaxValue;
                 }
+            }
+            lock (CachedFactories)
+            {
+                if (CachedFactories.ContainsKey(typeof(T)))
+                    channelFactory = (ChannelFactory<T>)CachedFactories[typeof(T)];
+                else
+                    CachedFactories.Add(typeof(T), channelFactory);
             }
             return channelFactory.CreateChannel();
         }

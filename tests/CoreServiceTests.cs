@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using System.ServiceModel;
+using System.ServiceModel.Channels;
 using JALNOREL.Common.Models.ViewModels;
 using Xunit;
 using static SelreLin.Tests.Helpers;
@@ -201,6 +203,7 @@ namespace SelreLin.Tests
                 {
                     var role = NewRole();
                     Assert.Equal(role.Name, WCFProxy_.Proxy<IRoleManagerService>().GetRoleById(role.Id).Name);
+                    Assert.Same(((IClientChannel)WCFProxy_.Proxy<IRoleManagerService>()).GetProperty<IChannelFactory>(), ((IClientChannel)WCFProxy_.Proxy<IRoleManagerService>()).GetProperty<IChannelFactory>());
                     Assert.Equal("en", ServiceHelper<ISiteManagerService>.Use(s => s.GetSiteLanguagesBySlug("en")).Slug);
                 }
                 finally
