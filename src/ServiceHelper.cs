@@ -53,12 +53,13 @@ namespace SelreLin
             bool success = false;
             try
             {
+                TResult result;
                 using (proxy)
                 {
-                    TResult result = codeBlock((T)(object)proxy);
-                    success = true;
-                    return result;
+                    result = codeBlock((T)(object)proxy);
                 }
+                success = true;
+                return result;
             }
             finally
             {
