@@ -124,8 +124,8 @@ namespace SelreLin
             {
                 tmpBinding = new BasicHttpBinding()
                 {
-                    MaxReceivedMessageSize = 2147483647,
-                    MaxBufferPoolSize = 2147483647,
+                    MaxReceivedMessageSize = int.MaxValue,
+                    MaxBufferPoolSize = int.MaxValue,
                     MaxBufferSize = int.MaxValue,
                     TransferMode = TransferMode.Buffered,
                     OpenTimeout = new TimeSpan(0, 5, 30),
@@ -150,10 +150,10 @@ namespace SelreLin
             {
                 tmpBinding = new NetTcpBinding()
                 {
-                    MaxReceivedMessageSize = 2147483647,
+                    MaxReceivedMessageSize = int.MaxValue,
                     MaxConnections = 2000,
                     ListenBacklog = 500,
-                    MaxBufferPoolSize = 2147483647,
+                    MaxBufferPoolSize = int.MaxValue,
                     MaxBufferSize = int.MaxValue,
                     TransferMode = TransferMode.Buffered,
                     OpenTimeout = new TimeSpan(0, 5, 30),
@@ -183,9 +183,9 @@ namespace SelreLin
             {
                 tmpBinding = new NetNamedPipeBinding()
                 {
-                    MaxReceivedMessageSize = 2147483647,
+                    MaxReceivedMessageSize = int.MaxValue,
                     MaxConnections = 2000,
-                    MaxBufferPoolSize = 2147483647,
+                    MaxBufferPoolSize = int.MaxValue,
                     MaxBufferSize = int.MaxValue,
                     TransferMode = TransferMode.Buffered,
                     OpenTimeout = new TimeSpan(0, 5, 30),

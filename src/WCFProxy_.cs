@@ -34,8 +34,8 @@ namespace SelreLin
             {
                 tmpBinding = new BasicHttpBinding()
                 {
-                    MaxReceivedMessageSize = 2147483647,
-                    MaxBufferPoolSize = 2147483647,
+                    MaxReceivedMessageSize = int.MaxValue,
+                    MaxBufferPoolSize = int.MaxValue,
                     MaxBufferSize = int.MaxValue,
                     TransferMode = TransferMode.Buffered,
                     OpenTimeout = new TimeSpan(0, 5, 30),
@@ -60,10 +60,10 @@ namespace SelreLin
             {
                 tmpBinding = new NetTcpBinding()
                 {
-                    MaxReceivedMessageSize = 2147483647,
+                    MaxReceivedMessageSize = int.MaxValue,
                     MaxConnections = 2000,
                     ListenBacklog = 500,
-                    MaxBufferPoolSize = 2147483647,
+                    MaxBufferPoolSize = int.MaxValue,
                     MaxBufferSize = int.MaxValue,
                     TransferMode = TransferMode.Buffered,
                     OpenTimeout = new TimeSpan(0, 5, 30),
@@ -93,9 +93,9 @@ namespace SelreLin
             {
                 tmpBinding = new NetNamedPipeBinding()
                 {
-                    MaxReceivedMessageSize = 2147483647,
+                    MaxReceivedMessageSize = int.MaxValue,
                     MaxConnections = 2000,
-                    MaxBufferPoolSize = 2147483647,
+                    MaxBufferPoolSize = int.MaxValue,
                     MaxBufferSize = int.MaxValue,
                     TransferMode = TransferMode.Buffered,
                     OpenTimeout = new TimeSpan(0, 5, 30),
