@@ -14,18 +14,18 @@ namespace SelreLin
         {
             if ((ConfigurationManager.AppSettings["BindingType"] == null || ConfigurationManager.AppSettings["BindingType"] == "Inprocess"))
             {
-                var factory = (T)Activator.CreateInstance(Type.GetType("SelreLin." + typeof(T).Name.Substring(1)));
-                codeBlock.Invoke(factory);
+                var service = (T)Activator.CreateInstance(Type.GetType("SelreLin." + typeof(T).Name.Substring(1)));
+                codeBlock.Invoke(service);
                 return;
             }
 
-            var proxy = (IClientChannel)(object)GetChannelFactory().CreateChannel();
+            var proxy = (IClientChannel)GetChannelFactory().CreateChannel();
             bool success = false;
             try
             {
                 using (proxy)
                 {
-                    codeBlock((T)(object)proxy);
+                    codeBlock((T)proxy);
                 }
                 success = true;
             }
@@ -45,18 +45,18 @@ namespace SelreLin
         {
             if ((ConfigurationManager.AppSettings["BindingType"] == null || ConfigurationManager.AppSettings["BindingType"] == "Inprocess"))
             {
-                var factory = (T)Activator.CreateInstance(Type.GetType("SelreLin." + typeof(T).Name.Substring(1)));
-                return codeBlock(factory);
+                var service = (T)Activator.CreateInstance(Type.GetType("SelreLin." + typeof(T).Name.Substring(1)));
+                return codeBlock(service);
             }
 
-            var proxy = (IClientChannel)(object)GetChannelFactory().CreateChannel();
+            var proxy = (IClientChannel)GetChannelFactory().CreateChannel();
             bool success = false;
             try
             {
                 TResult result;
                 using (proxy)
                 {
-                    result = codeBlock((T)(object)proxy);
+                    result = codeBlock((T)proxy);
                 }
                 success = true;
                 return result;
