@@ -15,7 +15,7 @@ namespace SelreLin
             var _page = PageManager.GetPageById(pageId);
             if (_page != null && _page.ListId != null)
             {
-                var _list = ListManager.GetListById(((int?)_page.ListId).ToInt());
+                var _list = ListManager.GetListById(_page.ListId.ToInt());
                 if (_list != null)
                 {
                     _page.ListName = _list.Title;
@@ -35,7 +35,7 @@ namespace SelreLin
                 {
                     _page.RouteValue = _page.RouteValue.TrimEnd('/');
                 }
-                return PageManager.Update(_page) != null ? true : false;
+                return PageManager.Update(_page) != null;
             }
             catch (Exception)
             {
@@ -58,10 +58,10 @@ namespace SelreLin
                 {
                     _page.RouteValue = _page.RouteValue.TrimEnd('/');
                 }
-                var _page2 = PageManager.Insert(_page);
-                if (_page2 != null)
+                var _insertedPage = PageManager.Insert(_page);
+                if (_insertedPage != null)
                 {
-                    _pageViewModel.InjectFrom(_page2);
+                    _pageViewModel.InjectFrom(_insertedPage);
                     return _pageViewModel;
                 }
                 else
@@ -80,8 +80,7 @@ namespace SelreLin
             {
                 Page _page = new Page();
                 _page.InjectFrom(pageViewModel);
-                bool _result = PageManager.Delete(_page) ? true : false;
-                return _result;
+                return PageManager.Delete(_page);
             }
             catch (Exception)
             {
