@@ -28,7 +28,6 @@ namespace SelreLin
                     return ((ChannelFactory<T>)CachedFactories[typeof(T)]).CreateChannel();
             }
             EndpointAddress endPoint = new EndpointAddress(string.Format(ConfigurationManager.AppSettings["EndpointAddress"], typeof(T).Name));
-            var epdBuilder = new EndpointAddressBuilder(endPoint);
             Binding tmpBinding = null;
             if (ConfigurationManager.AppSettings["BindingType"] == "basicHTTP")
             {
@@ -121,7 +120,7 @@ namespace SelreLin
                 };
 
             }
-            var channelFactory = new ChannelFactory<T>(tmpBinding, epdBuilder.ToEndpointAddress());
+            var channelFactory = new ChannelFactory<T>(tmpBinding, endPoint);
             foreach (OperationDescription op in channelFactory.Endpoint.Contract.Operations)
             {
                 DataContractSerializerOperationBehavior dataContractBehavior = op.Behaviors.Find<DataContractSerializerOperationBehavior>();
